@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DetectionHelper : MonoBehaviour {
+	
+	public Enemy enemy;
+	
+	public DetectionHelper() {
+		
+	}
+}
