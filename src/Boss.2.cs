@@ -45,7 +45,7 @@ public class BossMeteors : MonoBehaviour {
 	
 	//Activate method 2) sky overrain
 	public void setupOverheadMeteors() {
-	
+		GetComponent<BossApocalypse>().setupApocalypse(boss.bossData.meteorAmount);
 	}
 	
 	//Private methods

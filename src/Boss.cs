@@ -55,9 +55,8 @@ public class Boss : MonoBehaviour {
 		health -= damage;
 		UI_HUD.hud.setBossHealth(health, bossData.health);
 
-		// determineAttacks switches to phase 2 at 4000 or below, but the cooldowns drop only once
-		// health is strictly below 4000.
-		if (health < 4000) {
+		// Phase 2 (4000 or below, as in determineAttacks) has shorter cooldowns
+		if (health <= 4000) {
 			bossMeteors.cooldown = 2.5f;
 			bossSwords.cooldown = 2.5f;
 		}
@@ -122,24 +121,23 @@ public class Boss : MonoBehaviour {
 	#region spawn methods
 	// Get a random point from the top of the bounds
 	public Vector3 getRandomSpawnPoint () {
-		// The offset is 1 - r * 10, which spans -9 to 1 around overheadSpawn. r = 0.5 gives -4.
-		return new Vector3(1 - Random.value * 2f * 5f + bossData.overheadSpawn.x, 
+		// The offset spans -5 to 5 around overheadSpawn. r = 0.5 lands on it.
+		return new Vector3((1 - Random.value * 2f) * 5f + bossData.overheadSpawn.x, 
 		                      bossData.overheadSpawn.y, 
-		                      1 - Random.value * 2f * 5f + bossData.overheadSpawn.z);
+		                      (1 - Random.value * 2f) * 5f + bossData.overheadSpawn.z);
 	}
 
 	// Get a point near a portal
 	public Vector3 getPortalSpawn (int index) {
-		// Even indices use the left portal, odd ones the right. The offset 1 - r * 5 spans -4 to
-		// 1.
+		// Even indices use the left portal, odd ones the right. The offset spans -2.5 to 2.5.
 		if (index % 2 == 0) {
-			return new Vector3(1 - Random.value * 2f * 2.5f + bossData.leftPortal.x, 
-			                      1 - Random.value * 2f * 2.5f + bossData.leftPortal.y, 
+			return new Vector3((1 - Random.value * 2f) * 2.5f + bossData.leftPortal.x, 
+			                      (1 - Random.value * 2f) * 2.5f + bossData.leftPortal.y, 
 			                      bossData.leftPortal.z);
 		}
 		
-		return new Vector3(1 - Random.value * 2f * 2.5f + bossData.rightPortal.x, 
-		                      1 - Random.value * 2f * 2.5f + bossData.rightPortal.y, 
+		return new Vector3((1 - Random.value * 2f) * 2.5f + bossData.rightPortal.x, 
+		                      (1 - Random.value * 2f) * 2.5f + bossData.rightPortal.y, 
 		                      bossData.rightPortal.z);
 	}
 
@@ -167,7 +165,7 @@ public class Boss : MonoBehaviour {
 	public bool acquireAttackLock (float time) {
 		if (!attackState) {
 			attackState = true;
-			// lockAttack only waits. The lock stays held until releaseAttackLock.
+			// lockAttack frees the lock once the time has passed.
 			StartCoroutine(lockAttack(time));
 			return true;
 		}
@@ -175,7 +173,7 @@ public class Boss : MonoBehaviour {
 		return false;
 	}
 
-	// Waits out the lock time, does not release the lock
+	// Waits out the lock time, then releases the lock
 	IEnumerator lockAttack (float time) {
 		// Checks ten times to catch the game being paused during the wait period
 		for (int i = 0; i < 10; i++) {
@@ -188,6 +186,8 @@ public class Boss : MonoBehaviour {
 
 			yield return new WaitForSeconds(time / 10f);
 		}
+
+		releaseAttackLock();
 	}
 
 	// Acquires External attack lock without a timed wait

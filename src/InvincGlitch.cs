@@ -12,13 +12,13 @@ public class InvincGlitch : Glitch {
             Fountain.fountain.setBuffLight();
             Player.player.setDamageMultiplier(invincValue);
             UI_HUD.hud.setIcon(positiveTexture);
-            UI_HUD.hud.setGlitchText("Invincibility\nTake no damage for 15 secs!");
+            UI_HUD.hud.setGlitchMessage("Invincibility\nTake no damage for 15 secs!");
         }
         else {
             Fountain.fountain.setDebuffLight();
             Player.player.setDamageMultiplier(frailValue);
             UI_HUD.hud.setIcon(negativeTexture);
-            UI_HUD.hud.setGlitchText("Fraility\nTake 25% extra damage for 15 secs!");
+            UI_HUD.hud.setGlitchMessage("Fraility\nTake 25% extra damage for 15 secs!");
         }
     }
 

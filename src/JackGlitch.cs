@@ -9,6 +9,7 @@ public class JackGlitch : Glitch {
         if (Random.value < 0.5f) {
             UI_HUD.hud.setIcon(positiveTexture);
             UI_HUD.hud.setGlitchMessage("Colonel Jack\nLaunches fireballs towards enemies!");
+            Train.train.StartCoroutine("playColonelJack");
         }
         else {
             UI_HUD.hud.setIcon(negativeTexture);

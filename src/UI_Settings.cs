@@ -55,7 +55,8 @@ public class UI_Settings : MonoBehaviour {
 
 
 	public void setVolume (float volume) {
-		AudioListener.volume = volume;
+		GameCore.core.setVolume(volume);
+		GameCore.core.applyVolume();
 	}
 
 

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+//How a weapon fires while the trigger is held
+public enum TriggerType {
+	SemiAuto, Auto
+};
