@@ -116,15 +116,19 @@ public class GameCore : MonoBehaviour {
 	}
 	
 	public void setGraphicsLow() {
+		quality = 0;
 		QualitySettings.SetQualityLevel (0, true);
 	}
 	public void setGraphicsDefault() {
+		quality = 3;
 		QualitySettings.SetQualityLevel (3,true);
 	}
 	public void setGraphicsHigh() {
+		quality = 4;
 		QualitySettings.SetQualityLevel (4, true);
 	}
 	public void setGraphicsBeautiful() {
+		quality = 5;
 		QualitySettings.SetQualityLevel (5, true);
 	}
 	

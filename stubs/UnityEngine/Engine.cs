@@ -31,10 +31,9 @@ namespace UnityEngine {
 
 		//A fresh world, as at a new start of the program
 		public static void reset (int seed) {
-			foreach (GameObject go in objects) {
-				go.destroyed = true;
+			foreach (GameObject go in objects.ToArray()) {
+				destroy(go);
 			}
-			objects.Clear();
 			routines.Clear();
 			destroys.Clear();
 			touching.Clear();
@@ -200,29 +199,34 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static void resume (Routine r) {
+		//A coroutine stopped while it runs ends at its yield
+		static void resume (Routine r) {
 			if (r.invoke != null) {
 				routines.Remove(r);
 				call(r.owner, r.invoke, null);
-				return;
 			}
+			else if (!advance(r)) {
+				routines.Remove(r);
+			}
+		}
+
+		//Runs a coroutine to its next yield; false once it has ended
+		internal static bool advance (Routine r) {
 			ensureStarted(r.owner);
-			bool more;
 			try {
-				more = r.body.MoveNext();
+				if (!r.body.MoveNext()) {
+					return false;
+				}
 			}
 			catch (Exception e) {
 				Console.Error.WriteLine(e.ToString());
-				more = false;
-			}
-			if (!more) {
-				routines.Remove(r);
-				return;
+				return false;
 			}
 			r.frame = frame;
 			WaitForSeconds seconds = r.body.Current as WaitForSeconds;
 			r.wait = seconds != null ? 1 : (r.body.Current is WaitForEndOfFrame ? 2 : 0);
 			r.until = seconds != null ? Time.time + seconds.seconds : 0;
+			return true;
 		}
 
 		internal static MethodInfo method (Type type, string name, int arguments) {
@@ -312,6 +316,7 @@ namespace UnityEngine {
 					}
 				}
 			}
+			copy.name = original.name + "(Clone)";
 			copy.transform.position = original.transform.position;
 			copy.transform.rotation = original.transform.rotation;
 			holdAwake--;

@@ -7,8 +7,25 @@ using System.Reflection;
 namespace UnityEngine {
 
 	public class Object {
-		public string name;
+		string objectName;
 		internal bool destroyed;
+
+		//A component's name is its object's
+		public string name {
+			get { return (object)owner == null ? objectName : owner.name; }
+			set {
+				if ((object)owner == null) {
+					objectName = value;
+				}
+				else {
+					owner.name = value;
+				}
+			}
+		}
+
+		GameObject owner {
+			get { Component c = this as Component; return (object)c == null ? null : c.gameObject; }
+		}
 
 		//A destroyed object counts as null
 		public static bool operator == (Object a, Object b) {
@@ -126,7 +143,6 @@ namespace UnityEngine {
 
 		internal Component attach (Component c) {
 			c.gameObject = this;
-			c.name = name;
 			components.Add(c);
 			return c;
 		}
@@ -228,9 +244,11 @@ namespace UnityEngine {
 		internal bool started;
 
 		public Coroutine StartCoroutine (IEnumerator routine) {
+			//Runs at once up to its first yield; a StopAllCoroutines in that part leaves it running
 			Engine.Routine r = new Engine.Routine { owner = this, body = routine };
-			Engine.routines.Add(r);
-			Engine.resume(r);
+			if (Engine.advance(r)) {
+				Engine.routines.Add(r);
+			}
 			return new Coroutine();
 		}
 
