@@ -132,10 +132,10 @@ public class BossTests : GameTest {
 			Vector3 portal = Boss.boss.getPortalSpawn(i) - (i % 2 == 0 ? data.leftPortal : data.rightPortal);
 			Vector3 ground = Boss.boss.getRandomDestination();
 			Vector3 near = Boss.boss.getApproxPlayerPosition() - Player.player.transform.position;
-			Assert.True(Math.Abs(sky.x) <= 5 && Math.Abs(sky.z) <= 5 && sky.y == 0, "sky " + sky);
-			Assert.True(Math.Abs(portal.x) <= 2.5f && Math.Abs(portal.y) <= 2.5f && portal.z == 0, "portal " + portal);
-			Assert.True(ground.x >= -30 && ground.x <= 30 && ground.z >= -20 && ground.z <= 30 && ground.y == 0, "ground " + ground);
-			Assert.True(Math.Abs(near.x) <= 10 && Math.Abs(near.z) <= 10 && near.y == 0, "near " + near);
+			Assert.True(Math.Abs(sky.x) <= 5 && Math.Abs(sky.z) <= 5 && sky.y == 0, "sky");
+			Assert.True(Math.Abs(portal.x) <= 2.5f && Math.Abs(portal.y) <= 2.5f && portal.z == 0, "portal");
+			Assert.True(ground.x >= -30 && ground.x <= 30 && ground.z >= -20 && ground.z <= 30 && ground.y == 0, "ground");
+			Assert.True(Math.Abs(near.x) <= 10 && Math.Abs(near.z) <= 10 && near.y == 0, "near");
 		}
 	}
 

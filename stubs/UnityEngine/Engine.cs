@@ -205,14 +205,16 @@ namespace UnityEngine {
 				routines.Remove(r);
 				call(r.owner, r.invoke, null);
 			}
-			else if (!advance(r)) {
-				routines.Remove(r);
+			else {
+				ensureStarted(r.owner);
+				if (!advance(r)) {
+					routines.Remove(r);
+				}
 			}
 		}
 
 		//Runs a coroutine to its next yield; false once it has ended
 		internal static bool advance (Routine r) {
-			ensureStarted(r.owner);
 			try {
 				if (!r.body.MoveNext()) {
 					return false;

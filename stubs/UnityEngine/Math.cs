@@ -21,9 +21,6 @@ namespace UnityEngine {
 			this.z = z;
 		}
 
-		public Vector3 (float x, float y) : this(x, y, 0f) {
-		}
-
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
@@ -58,10 +55,6 @@ namespace UnityEngine {
 
 		internal static Vector3 cross (Vector3 a, Vector3 b) {
 			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-		}
-
-		public override string ToString () {
-			return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
 		}
 	}
 
@@ -181,7 +174,7 @@ namespace UnityEngine {
 		internal Vector3 position;
 		internal Quaternion rotation;
 
-		public Vector3 MultiplyPoint (Vector3 point) {
+		internal Vector3 MultiplyPoint (Vector3 point) {
 			return position + rotation * point;
 		}
 	}
@@ -209,12 +202,9 @@ namespace UnityEngine {
 			this.a = a;
 		}
 
-		public Color (float r, float g, float b) : this(r, g, b, 1f) {
-		}
-
-		public static Color white { get { return new Color(1, 1, 1); } }
-		public static Color red { get { return new Color(1, 0, 0); } }
-		public static Color cyan { get { return new Color(0, 1, 1); } }
+		public static Color white { get { return new Color(1, 1, 1, 1); } }
+		public static Color red { get { return new Color(1, 0, 0, 1); } }
+		public static Color cyan { get { return new Color(0, 1, 1, 1); } }
 
 		public static Color Lerp (Color a, Color b, float t) {
 			t = Mathf.Clamp(t, 0f, 1f);
@@ -248,10 +238,6 @@ namespace UnityEngine {
 
 		public static int Range (int min, int max) {
 			return max > min ? generator.Next(min, max) : min;
-		}
-
-		public static float Range (float min, float max) {
-			return min + (max - min) * value;
 		}
 	}
 }
