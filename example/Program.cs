@@ -67,7 +67,7 @@ public static class Program {
 				screen();
 				return;
 		}
-		Console.WriteLine("? " + line + ": not a command (wait S, press K, hold K, release K, axis NAME V, click OBJECT METHOD [ARG], screen)");
+		Console.WriteLine("? " + line + ": not understood (wait S, press K, hold K, release K, axis NAME V, click OBJECT METHOD [ARG], screen)");
 	}
 
 	//What the screen shows

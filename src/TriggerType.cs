@@ -1,5 +1,3 @@
-using UnityEngine;
-
 //How a weapon fires while the trigger is held
 public enum TriggerType {
 	SemiAuto, Auto
