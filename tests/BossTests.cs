@@ -87,16 +87,24 @@ public class BossTests : GameTest {
 		Assert.True(Player.player.transform.position.x > 1);
 	}
 
+	//Whether pins or pillars come within the time, and whether anything was launched
+	static bool pinsOrPillars (float seconds, out bool launched) {
+		launched = false;
+		for (int i = 0; i < seconds * 10; i++) {
+			run("wait 0.1");
+			launched |= count<Meteor>() > 0;
+			if (named("Pillar(Clone)") > 0 || Array.Exists(UnityEngine.Object.FindObjectsOfType<Meteor>(), m => m.meteorType == MeteorType.Pin)) {
+				return true;
+			}
+		}
+		return false;
+	}
+
 	[Fact]
 	public void phasesPickTheirOwnAttacksAndPhaseTwoCoolsDownFasterFromFourThousand () {
 		game(false);
-		bool pinsOrPillars = false, launched = false;
-		for (int i = 0; i < 300; i++) {
-			run("wait 0.1");
-			launched |= count<Meteor>() > 0;
-			pinsOrPillars |= named("Pillar(Clone)") > 0 || Array.Exists(UnityEngine.Object.FindObjectsOfType<Meteor>(), m => m.meteorType == MeteorType.Pin);
-		}
-		Assert.False(pinsOrPillars);
+		bool launched;
+		Assert.False(pinsOrPillars(30, out launched));
 		Assert.True(launched);
 
 		Boss.boss.takeDamage(999);
@@ -104,11 +112,7 @@ public class BossTests : GameTest {
 		Boss.boss.takeDamage(1);
 		Assert.Equal(2.5f, part<BossMeteors>().cooldown);
 		Assert.Equal(2.5f, part<BossSwords>().cooldown);
-		for (int i = 0; i < 600 && !pinsOrPillars; i++) {
-			run("wait 0.1");
-			pinsOrPillars |= named("Pillar(Clone)") > 0 || Array.Exists(UnityEngine.Object.FindObjectsOfType<Meteor>(), m => m.meteorType == MeteorType.Pin);
-		}
-		Assert.True(pinsOrPillars);
+		Assert.True(pinsOrPillars(60, out launched));
 	}
 
 	[Fact]
