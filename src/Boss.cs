@@ -61,10 +61,9 @@ public class Boss : MonoBehaviour {
 			bossSwords.cooldown = 2.5f;
 		}
 
-		if (health <= 0) {
-			// This stops coroutines on this component only, including an earlier die, so every
-			// further lethal hit restarts the 3 s wait. Attack coroutines on the other scripts
-			// keep running.
+		// Only the hit that takes health to 0 starts die. This stops coroutines on this component
+		// only; attack coroutines on the other scripts keep running.
+		if (health <= 0 && health + damage > 0) {
 			StopAllCoroutines();
 			StartCoroutine(die());
 		}

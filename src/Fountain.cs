@@ -63,9 +63,9 @@ public class Fountain : MonoBehaviour {
     void OnTriggerExit(Collider other) {
         if (other.gameObject == player) {
             isInRange = false;            
-        }
-        if (UI_HUD.hud != null) {
-            UI_HUD.hud.clearInteractiveText();
+            if (UI_HUD.hud != null) {
+                UI_HUD.hud.clearInteractiveText();
+            }
         }
 
     }
@@ -85,6 +85,7 @@ public class Fountain : MonoBehaviour {
         GameObject effect = (GameObject)Instantiate(glitchObjects[Random.Range(0, glitchObjects.Length)]);
         activeEffect = effect.GetComponent<Glitch>();
         powerupTime = powerupInterval;
+        StopAllCoroutines();
         StartCoroutine(fadeFountain());
     }
 

@@ -14,7 +14,7 @@ public class Merger : MonoBehaviour {
         }
         for (int i = 0; i < combiners.Length; i++) {
             combiners[i].mesh = filters[i + 1].sharedMesh;
-            combiners[i].transform = filters[i + 1].transform.localToWorldMatrix;
+            combiners[i].transform = transform.worldToLocalMatrix * filters[i + 1].transform.localToWorldMatrix;
             filters[i + 1].gameObject.SetActive(false);
         }
         GetComponent<MeshFilter>().mesh = new Mesh();

@@ -55,8 +55,8 @@ public class Meteor : MonoBehaviour {
 	//Hit obstacle, stop motion, apply splash damage to the player within the radius
 	private void OnTriggerEnter(Collider other) {
 		
-		//Meteors can be thrown through a calculated trajectory, hence, must ignore collisions w/ boss
-		if (!other.CompareTag ("Ignore Missile")) {
+		//Meteors can be thrown through a calculated trajectory, hence, must ignore collisions w/ boss. A landed meteor hits once
+		if (!other.CompareTag ("Ignore Missile") && isMoving) {
 		
 			//Stop moving
 			isMoving = false;

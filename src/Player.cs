@@ -404,7 +404,7 @@ public class PlayerCamera : MonoBehaviour {
 	//Determine camera rotation (pitch)
 	private void rotate() {
 		//Take user's mouse input in the Y
-		yRotation = Input.GetAxis("Mouse Y") * rotationData.sensitivityY;
+		yRotation += Input.GetAxis("Mouse Y") * rotationData.sensitivityY;
 	}
 	
 	//Set the recoil (up or down)
@@ -422,8 +422,8 @@ public class PlayerCamera : MonoBehaviour {
 			finalRecoil = Quaternion.Euler(maxRecoilAmount,0.0f,0.0f);
 			//Rotate the recoil point to the final recoil point
 			recoilPoint.rotation = Quaternion.Slerp(recoilPoint.rotation,finalRecoil,Time.deltaTime);
-			//Rotate the view camera to the recoil point angle (even though recoilPoint points at center, still works)
-			cameraTransform.localEulerAngles = new Vector3(recoilPoint.localEulerAngles.x,cameraTransform.localEulerAngles.y,cameraTransform.localEulerAngles.z);
+			//Rotate the view camera to the recoil point angle less the pitch (even though recoilPoint points at center, still works)
+			cameraTransform.localEulerAngles = new Vector3(recoilPoint.localEulerAngles.x - yRotation,cameraTransform.localEulerAngles.y,cameraTransform.localEulerAngles.z);
 			recoilValue -= Time.deltaTime;
 		}
 		else {
@@ -432,8 +432,8 @@ public class PlayerCamera : MonoBehaviour {
 			finalRecoil = Quaternion.Euler(Vector3.zero);
 			//Rotate the recoil point to the final recoil point
 			recoilPoint.rotation = Quaternion.Slerp(recoilPoint.rotation,finalRecoil,Time.deltaTime);
-			//Rotate the view camera to the recoil point angle (even though recoilPoint points at center, still works)
-			cameraTransform.localEulerAngles = new Vector3(recoilPoint.localEulerAngles.x,cameraTransform.localEulerAngles.y,cameraTransform.localEulerAngles.z);
+			//Rotate the view camera to the recoil point angle less the pitch (even though recoilPoint points at center, still works)
+			cameraTransform.localEulerAngles = new Vector3(recoilPoint.localEulerAngles.x - yRotation,cameraTransform.localEulerAngles.y,cameraTransform.localEulerAngles.z);
 		}
 		
 	}

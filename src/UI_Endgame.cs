@@ -37,7 +37,7 @@ public class UI_Endgame : MonoBehaviour {
 
     IEnumerator fadeWin(float time) {
         for (int i = 0; i < 20; i++) {
-            winTexture.color = Color.Lerp(winTexture.color, Color.white, 0.05f);
+            winTexture.color = Color.Lerp(blank, Color.white, (i + 1) / 20f);
             yield return new WaitForSeconds(time / 20f);
             setTime(Game_Manager.manager.getCurrentTime());
             endButton.SetActive(true);
@@ -46,7 +46,7 @@ public class UI_Endgame : MonoBehaviour {
 
     IEnumerator fadeLose(float time) {
         for (int i = 0; i < 20; i++) {
-            endTexture.color = Color.Lerp(endTexture.color, Color.white, 0.05f);
+            endTexture.color = Color.Lerp(blank, Color.white, (i + 1) / 20f);
             yield return new WaitForSeconds(time / 20f);
             endButton.SetActive(true);
         }

@@ -18,7 +18,7 @@ public class WeaponKiosk : MonoBehaviour {
 			kiosk = this;
 		}
 		else {
-			Destroy(kiosk);
+			Destroy(this);
 		}
 	}
 	

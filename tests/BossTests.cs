@@ -155,12 +155,12 @@ public class BossTests : GameTest {
 		Assert.True(Player.player.getHealthLock());
 		run("wait 2");
 		hitbox.recieveDamage(10);
-		run("wait 2");
-		Assert.DoesNotContain("Win Screen: [you win] color 1.00 1.00 1.00 alpha 0.0", screen().Replace("alpha 0.00", ""));
+		run("wait 0.5");
+		Assert.Contains("Win Screen: [you win] color 1.00 1.00 1.00 alpha 0.00", screen());
 		run("wait 4.1");
 		string end = screen();
-		Assert.Matches("Win Screen: .* alpha 0\\.[1-9]", end);
-		Assert.Contains("Time: The titan knight fell in / 00 : 30", end);
+		Assert.Contains("Win Screen: [you win] color 1.00 1.00 1.00 alpha 1.00", end);
+		Assert.Contains("Time: The titan knight fell in / 00 : 28", end);
 		Assert.Contains("End Button: Back to menu", end);
 		Assert.DoesNotContain("Boss Health", end);
 		Assert.Contains("cursor locked: no", end);

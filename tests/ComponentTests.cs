@@ -23,7 +23,7 @@ public class ComponentTests : GameTest {
 		GameObject scenery = GameObject.Find("Scenery");
 		Assert.Null(scenery.GetComponent<Merger>());
 		Assert.Equal("New Mesh", scenery.GetComponent<MeshFilter>().mesh.name);
-		Assert.Equal(new Vector3(-3, 0, 21), scenery.GetComponent<MeshFilter>().mesh.vertices[2]);
+		Assert.Equal(new Vector3(-3, 0, 1), scenery.GetComponent<MeshFilter>().mesh.vertices[2]);
 		Assert.Equal(9, scenery.GetComponent<MeshFilter>().mesh.vertices.Length);
 		Assert.Equal("park", scenery.GetComponent<MeshRenderer>().sharedMaterial.name);
 		Assert.Null(GameObject.Find("Bench"));
@@ -72,7 +72,7 @@ public class ComponentTests : GameTest {
 		PlayerCamera rig = new GameObject("Rig").AddComponent<PlayerCamera>();
 		rig.viewCamera = new GameObject("View").AddComponent<Camera>();
 		rig.recoilPoint = new GameObject("Recoil").transform;
-		run("axis Mouse Y 1", "wait 0.1");
+		run("wait 0.1");
 		rig.recoil(0.5f);
 		run("wait 0.5");
 		float kicked = rig.viewCamera.transform.localEulerAngles.x;

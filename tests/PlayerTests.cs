@@ -76,7 +76,7 @@ public class PlayerTests : GameTest {
 		Player.player.takeDamage(200);
 		run("wait 3.5");
 		string end = screen();
-		Assert.Matches("Lose Screen: \\[you lose\\] .* alpha 0\\.[1-9]", end);
+		Assert.Contains("Lose Screen: [you lose] color 1.00 1.00 1.00 alpha 1.00", end);
 		Assert.Contains("Win Screen: [you win] color 1.00 1.00 1.00 alpha 0.00", end);
 		Assert.Contains("End Button: Back to menu", end);
 		Assert.DoesNotContain("Health:", end);

@@ -68,6 +68,8 @@ public class WeaponTests : GameTest {
 	[Fact]
 	public void kioskCountsDownThenGivesADifferentWeaponOnE () {
 		game();
+		//A second kiosk leaves the first one registered and working
+		new GameObject("Second Kiosk").AddComponent<WeaponKiosk>();
 		run("axis Horizontal 1", "wait 1.6", "axis Horizontal 0", "wait 0.1");
 		Assert.Contains("Interactive Text: Time to next weapon: 28.", screen());
 		Assert.Equal("kiosk locked", find<MeshRenderer>("Weapon Kiosk").sharedMaterial.name);

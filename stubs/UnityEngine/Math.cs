@@ -177,6 +177,10 @@ namespace UnityEngine {
 		internal Vector3 MultiplyPoint (Vector3 point) {
 			return position + rotation * point;
 		}
+
+		public static Matrix4x4 operator * (Matrix4x4 a, Matrix4x4 b) {
+			return new Matrix4x4 { position = a.MultiplyPoint(b.position), rotation = a.rotation * b.rotation };
+		}
 	}
 
 	public static class Mathf {

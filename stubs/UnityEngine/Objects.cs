@@ -338,6 +338,8 @@ namespace UnityEngine {
 
 		public Matrix4x4 localToWorldMatrix { get { return new Matrix4x4 { position = position, rotation = rotation }; } }
 
+		public Matrix4x4 worldToLocalMatrix { get { return new Matrix4x4 { position = Quaternion.inverse(rotation) * -position, rotation = Quaternion.inverse(rotation) }; } }
+
 		public Vector3 TransformDirection (Vector3 direction) {
 			return rotation * direction;
 		}
