@@ -188,8 +188,8 @@ public class GameCore : MonoBehaviour {
 		}
 	}
 	//Set the mouse sensitvity for the y axis
-	public void setMouseY(float x) {
-		mouseSensitivityY = x;
+	public void setMouseY(float y) {
+		mouseSensitivityY = y;
 		if (mouseSensitivityY <= 0.0f) {
 			mouseSensitivityY = 0.0f;
 		}
